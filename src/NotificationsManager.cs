@@ -1,0 +1,21 @@
+using UnityEngine;
+using Prime31;
+
+public class NotificationsManager :MonoBehaviour {
+	
+	void OnApplicationPause (bool pauseStatus) {
+
+	}
+	
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	
+	
+	// Update is called once per frame
+	void FixedUpdate () {
+	
+	}
+}
