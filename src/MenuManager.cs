@@ -112,8 +112,8 @@ public class MenuManager : SingeltonBase<MenuManager> {
 
 	public void ReloadCurrentMenu() {
 
-		// At currentMenu 0 this reads index -1 and throws before anything is destroyed or rebuilt.
-		GameObject.Destroy(GameObject.FindGameObjectWithTag(MenusArray[currentMenu-1].name));
+		// Destroys the current menu, found by its tag, and builds it again.
+		GameObject.Destroy(GameObject.FindGameObjectWithTag(MenusArray[currentMenu].name));
 		Resources.UnloadUnusedAssets();
 		GameObject.Instantiate(MenusArray[currentMenu]);
 	}
@@ -261,9 +261,8 @@ public class MenuManager : SingeltonBase<MenuManager> {
 
 				//to fix nevigation issue when pauses are closed
 				List<object> screenItems_Temp = dictionary[GameManager.GameState.GAMEPLAY.ToString()];
-				// This reads screenItems, the current state's entry, not screenItems_Temp. The
-				// object destroyed here is the same screen as the current one.
-				GameObject screen_temp = screenItems[1] as GameObject;
+				// The GAMEPLAY entry's screen (the HUD) is destroyed with the result screen.
+				GameObject screen_temp = screenItems_Temp[1] as GameObject;
 				GameObject.Destroy(screen_temp);
 
 				SingeltonBase<GameManager>.Instance.RateUsCount++;
@@ -290,9 +289,8 @@ public class MenuManager : SingeltonBase<MenuManager> {
 
 				//to fix nevigation issue when pauses are closed
 				List<object> screenItems_temp = dictionary[GameManager.GameState.GAMEPLAY.ToString()];
-				// As in LEVELCOMPLETE, this reads the current state's list. It therefore targets
-				// the screen already destroyed above.
-				GameObject screen_temp1 = screenItems[1] as GameObject;
+				// As in LEVELCOMPLETE, the GAMEPLAY entry's screen (the HUD) goes too.
+				GameObject screen_temp1 = screenItems_temp[1] as GameObject;
 				GameObject.Destroy(screen_temp1);
 
 				//Load the Menu Scene which contains all the menu prefabs

@@ -82,8 +82,8 @@ public class MissionCompleteMenuManager : IMenuManager
 					SingeltonBase<MenuManager>.Instance.destroyScreen(SingeltonBase<GameManager>.Instance.GetCurrentGameState());
 				}
 				Time.timeScale = 1f;
+				Application.LoadLevelAsync ("MenusScene");
 			}
-			Application.LoadLevelAsync ("MenusScene");
 			Resources.UnloadUnusedAssets ();
 			UserPrefs.isMissionCompleted = true;
 			setTutorialStatus ();

@@ -17,8 +17,8 @@ public class MissionFailMenuManager : IMenuManager
 		GAManager.Instance.LogDesignEvent("MissionFail::Mission" + UserPrefs.currentMissionNo);
 		reasonLabel.text = MissionManager.missionFailedReason;
 		UILocalize label = skipLabel.GetComponent<UILocalize> ();
-		// The modulo wraps the last mission back to index 0 instead of asking past the end.
-		if (MissionScreenStatus.LevelIsUnlocked ((UserPrefs.currentMissionNo + 1) % UserPrefs.totalMissions)) {
+		// The modulo wraps the last mission back to the first instead of asking past the end.
+		if (MissionScreenStatus.LevelIsUnlocked (UserPrefs.currentMissionNo % UserPrefs.totalMissions + 1)) {
 			label.key = "next";
 		} else {
 			label.key = "skip";

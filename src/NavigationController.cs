@@ -131,6 +131,10 @@ public class NavigationController : MonoBehaviour {
 	}
 	
 	public void WaitForBlinking(){
+		if(arrow3d){
+			arrow3dRendrer		=	arrow3d.GetComponentInChildren<Renderer>();
+			StartCoroutine(Blink(2.4f));
+		}
 	}
 	
 }

@@ -59,8 +59,8 @@ public class ObjectPoolNew : MonoBehaviour {
 	}//Awake
 	/// <summary>
 	/// Returns a pooled object moved to position and activated. When the list is empty, a new
-	/// instance is made only if onlyPooled is false, and that new instance is not renamed or
-	/// positioned. An unknown type returns null.
+	/// instance is made only if onlyPooled is false, named as the prefab and placed at position,
+	/// so PoolObject takes it back later. An unknown type returns null.
 	/// </summary>
 	public GameObject GetObjectForType(string objectType, bool onlyPooled, Vector3 position){
 		for(int i = 0; i < objectPrefabs.Length; i++) {
@@ -75,7 +75,9 @@ public class ObjectPoolNew : MonoBehaviour {
 					return pooledObject;
 				} else if(!onlyPooled) {
 					Debug.Log("Not Pooled.......");
-					return (GameObject) Object.Instantiate(objectPrefabs[i]);
+					GameObject obj = (GameObject) Object.Instantiate(objectPrefabs[i], position, Quaternion.identity);
+					obj.name = prefab.name;
+					return obj;
 				}
 				
 				break;

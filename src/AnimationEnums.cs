@@ -1,0 +1,6 @@
+namespace AnimationEnums
+{
+	public enum EnemySpeed { SLOW, MEDIUM, FAST }
+
+	public enum EnemyHealth { LOW, MEDIUM, HIGH, VERYHIGH }
+}

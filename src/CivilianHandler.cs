@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class CivilianHandler : MonoBehaviour {
+	public static bool isCivilianKillingBegin = false;
+}

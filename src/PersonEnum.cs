@@ -1,0 +1,4 @@
+namespace PersonEnum
+{
+	public enum StanceEnum { STANDING, MOVING }
+}
