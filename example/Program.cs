@@ -198,7 +198,7 @@ public static class Host {
 	public static void Start() {
 		Scenes.Register();
 		Application.LoadLevel(Constants.SCENE_MENU);
-		Engine.Frame();
+		Engine.Run(2 * Engine.FrameTime);
 	}
 }
 

@@ -681,6 +681,7 @@ public class MenuManager : SingeltonBase<MenuManager> {
 
 			case GameManager.GameState.MAINMENU :
 				InstantiateMenuScreen("MainMenu");
+				currentMenu = 0; // MainMenu, so its PLAY steps to the missions screen again
 				break;
 
 			case GameManager.GameState.MISSIONSSCREEN :

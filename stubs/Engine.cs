@@ -29,7 +29,7 @@ namespace UnityEngine
 		static Dictionary<Tuple<Type, string, bool>, MethodInfo> methods = new Dictionary<Tuple<Type, string, bool>, MethodInfo>();
 		static int frameCount, pendingLevel = -1;
 		static AsyncOperation pendingOperation;
-		static bool inFrame, loadedOnce;
+		static bool loadedOnce;
 		static float fixedTime;
 
 		public static void Reset()
@@ -49,7 +49,7 @@ namespace UnityEngine
 			scenes.Clear();
 			Time.time = Time.deltaTime = Time.unscaledDeltaTime = Time.realtimeSinceStartup = fixedTime = 0;
 			Time.timeScale = 1;
-			QuitRequested = loadedOnce = inFrame = false;
+			QuitRequested = loadedOnce = false;
 			Application.loadedLevel = pendingLevel = -1;
 			Application.loadedLevelName = null;
 			pendingOperation = null;
@@ -67,13 +67,8 @@ namespace UnityEngine
 
 		public static void Frame()
 		{
-			inFrame = true;
 			try { Loop(); }
-			finally
-			{
-				keys = new HashSet<KeyCode>();
-				inFrame = false;
-			}
+			finally { keys = new HashSet<KeyCode>(); }
 		}
 
 		static void Loop()
@@ -278,7 +273,7 @@ namespace UnityEngine
 			if (c is MonoBehaviour) behaviours.Remove((MonoBehaviour)c);
 		}
 
-		// A load asked for inside a frame happens at its end; from the host, at once.
+		// A load happens at the end of the frame (from the host, at the end of the next one).
 		internal static bool RequestLoad(string name, int index, AsyncOperation operation)
 		{
 			if (name != null) index = scenes.FindIndex(s => s.Key == name);
@@ -287,12 +282,8 @@ namespace UnityEngine
 				Debug.Log("Level '" + (name ?? index.ToString()) + "' couldn't be loaded because it has not been added to the build settings.");
 				return false;
 			}
-			if (!inFrame) Load(index, operation);
-			else
-			{
-				pendingLevel = index;
-				pendingOperation = operation;
-			}
+			pendingLevel = index;
+			pendingOperation = operation;
 			return true;
 		}
 
