@@ -148,14 +148,15 @@ namespace AnimationController
 		}
 
 		/// <summary>
-		/// Brings the soldier back alive at the point, as a new enemy.
+		/// Brings the soldier back alive at the point, as a new enemy running to the destination
+		/// its area gives it.
 		/// </summary>
 		public void reposition(GameObject point) {
 			transform.position = point.transform.position;
 			hitPoints = 2 + (int)health * 2;
 			isDead = false;
 			spotTime = Time.time;
-			play(CharacterAnimationEnum.IDLE);
+			play(CharacterAnimationEnum.RUNANDATTACK);
 		}
 
 		public bool IsVisible {
