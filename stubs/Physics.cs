@@ -121,10 +121,11 @@ namespace UnityEngine {
 
 		static List<Contact> contacts = new List<Contact>();
 
+		// Triggers are not hit (the project's queries-hit-triggers setting is off): the gun's ray passes its own bullets.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity) {
 			hitInfo = new RaycastHit();
 			Vector3 dir = direction.normalized;
-			foreach (Collider collider in Live()) {
+			foreach (Collider collider in Live().FindAll(c => !c.isTrigger)) {
 				Vector3 min, max;
 				collider.GetBox(out min, out max);
 				float distance = Enter(origin, dir, min, max);

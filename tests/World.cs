@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -16,9 +19,22 @@ public abstract class World : IDisposable {
 		Directory.CreateDirectory(prefs);
 		Environment.SetEnvironmentVariable("PLAYERPREFS_DIR", prefs);
 		Engine.Reset();
-		typeof(UserPrefs).TypeInitializer.Invoke(null, null);
+		NewPlayer();
 		Time.timeScale = 1;
 		Host.Start();
+	}
+
+	static Dictionary<FieldInfo, object> newPlayer;
+
+	// UserPrefs is read once a process, so each test puts back the new player's values.
+	static void NewPlayer() {
+		FieldInfo[] fields = typeof(UserPrefs).GetFields(BindingFlags.Public | BindingFlags.Static);
+		if(newPlayer == null)
+			newPlayer = fields.ToDictionary(f => f, f => f.GetValue(null));
+		foreach(FieldInfo f in fields) {
+			object value = newPlayer[f];
+			f.SetValue(null, value is Array ? ((Array)value).Clone() : value);
+		}
 	}
 
 	protected static GameManager Game { get { return SingeltonBase<GameManager>.Instance; } }
