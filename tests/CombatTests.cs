@@ -41,15 +41,6 @@ public class CombatTests : World {
 		return go.GetComponent<Animator>().GetBool(name);
 	}
 
-	/// <summary>UserPrefs outlive a test: each starts with a new player's gun, energy and shield.</summary>
-	public CombatTests() {
-		UserPrefs.selectedWeapons = new int[] { 1 };
-		UserPrefs.energy = 100;
-		UserPrefs.currentShieldType = 0;
-		UserPrefs.shield = 100f;
-		UserPrefs.isAutoFire = true;
-	}
-
 	/// <summary>Plays the mission up to its briefing.</summary>
 	static void Play(int mission) {
 		UserPrefs.currentMissionNo = mission;
