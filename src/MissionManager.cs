@@ -36,7 +36,11 @@ public class MissionManager : MonoBehaviour {
 	public static string missionFailedReason;
 	private bool isMissionEnding = false;
 
+	/// <summary>
+	/// Each attempt, a retry too, starts from scratch.
+	/// </summary>
 	void Awake() {
+		ResetCurrentMissionStats();
 		currentMission = new Mission(mission[UserPrefs.currentMissionNo - 1]);
 	}
 
@@ -85,9 +89,12 @@ public class MissionManager : MonoBehaviour {
 			GameObject.Find("MissionManager").GetComponent<MissionManager>().waitBeforeCompleteMission();
 	}
 
+	/// <summary>
+	/// The final objective completes the mission once the fight is over or no enemy is left.
+	/// </summary>
 	public void ObjectiveAcived() {
 		currentMission.IsObjectiveAciveDone = true;
-		if(currentMission.TotalEnemiesToKill - currentMission.enemyKilled <= 0)
+		if(LastBullet || currentMission.TotalEnemiesToKill - currentMission.enemyKilled <= 0)
 			waitBeforeCompleteMission();
 	}
 

@@ -6,8 +6,12 @@ using UnityEngine;
 /// </summary>
 public class MissionScreenStatus : MonoBehaviour {
 
+	/// <summary>
+	/// The panel opens on the current mission's page; each page is 1260 wide.
+	/// </summary>
 	void Start() {
 		SetGunsStatus();
+		transform.Find("MissionScreenPanel").GetComponent<UIDraggablePanel>().MoveRelative(new Vector3(-1260f * (UserPrefs.currentMissionNo - 1), 0f, 0f));
 	}
 
 	public static bool LevelIsPlayed(int levelNo) {

@@ -34,4 +34,22 @@ public class TutorialControl : SingeltonBase<TutorialControl> {
 	public void SetState(TutorialState state) {
 		currentState = state;
 	}
+
+	/// <summary>
+	/// Moves the tutorial on from the steps that wait for nothing else; the gun's callbacks move it
+	/// on from the others.
+	/// </summary>
+	void Update() {
+		switch(currentState) {
+			case TutorialState.WELCOME:
+				SetState(TutorialState.AIM_SHOOTING_TARGET);
+				break;
+			case TutorialState.AIM_SHOOTING_TARGET_SUCCESSFUL:
+				SetState(TutorialState.AIM_COLOR_CHANGE_SUCCESSFUL);
+				break;
+			case TutorialState.TUTORIAL_LEVEL_2_WELCOME:
+				SetState(TutorialState.AIM_SHOOTING_ENEMY_SUCCESSFUL);
+				break;
+		}
+	}
 }

@@ -202,19 +202,23 @@ public class CombatTests : World {
 	}
 
 	[Fact]
-	public void GunHoldsFireInMissionOneUntilTheTutorialAllowsIt() {
+	public void GunHoldsFireInMissionOneUntilTheTutorialAllowsItAndThenWinsTheMission() {
 		Play(1);
 		Do("click TAP", "wait 1");
 		Assert.Equal("Body", Gun.GetHitInfo().collider.tag);
 		Assert.Equal(30, Gun.bulletCount);
 		Assert.Equal("", Reticle());
-		TutorialControl.Instance.SetState(TutorialControl.TutorialState.AIM_COLOR_CHANGE_SUCCESSFUL);
-		Do("wait 0.5");
+		Do("wait 2.5");
+		Assert.Equal(TutorialControl.TutorialState.AIM_COLOR_CHANGE_SUCCESSFUL, TutorialControl.Instance.currentState);
 		Assert.Equal("red", Reticle());
 		Assert.Equal(30, Gun.bulletCount);
-		Do("wait 0.7");
+		Do("wait 1");
 		Assert.Equal(TutorialControl.TutorialState.FIRING_SHOOTING_TARGET, TutorialControl.Instance.currentState);
 		Assert.True(Gun.bulletCount < 30);
+		Do("wait 2", "aim Boss(Clone)/Body", "wait 6");
+		Assert.Equal(TutorialControl.TutorialState.DONE, TutorialControl.Instance.currentState);
+		Assert.Equal(GameManager.GameState.LEVELCOMPLETE, Game.GetCurrentGameState());
+		Assert.Equal("MissionComplete(Clone)", Host.Screens()["LEVELCOMPLETE"].name);
 	}
 
 	[Fact]

@@ -146,8 +146,10 @@ public class MissionTests : World {
 		Assert.Equal(-83, GameObject.Find("PLAYER_first").transform.localPosition.x, 2);
 	}
 
-	[Fact]
-	public void TheFinalObjectiveCompletesTheMissionOnceNoEnemyIsLeft() {
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void TheFinalObjectiveCompletesTheMissionOnceTheFightIsOver(bool bossFirst) {
 		MiniMission area = Play(3);
 		GameObject obstacle = new GameObject("Obstacle"), next = new GameObject("NextObjective"), flashBack = new GameObject("FlashBack");
 		next.SetActive(false);
@@ -158,11 +160,15 @@ public class MissionTests : World {
 		area.storyTellingCameraController.flashBackCamera = flashBack;
 		Do("wait 1.1", "click TAP", "aim Door");
 		SoldierController[] s = Soldiers(area);
-		s[2].animate(CharacterAnimationEnum.DIE);
-		Assert.True(MissionManager.LastBullet);
-		Do("click actionButton", "wait 4");
+		if(bossFirst) {
+			s[2].animate(CharacterAnimationEnum.DIE);
+			Assert.True(MissionManager.LastBullet);
+		}
+		Do("click actionButton", "wait 3.1");
 		Assert.True(MissionManager.currentMission.IsObjectiveAciveDone);
-		Assert.Equal(GameManager.GameState.GAMEPLAY, Game.GetCurrentGameState());
+		Assert.Equal(bossFirst ? GameManager.GameState.LEVELCOMPLETE : GameManager.GameState.GAMEPLAY, Game.GetCurrentGameState());
+		if(bossFirst)
+			return;
 		foreach(SoldierController soldier in s.Concat(s))
 			soldier.animate(CharacterAnimationEnum.DIE);
 		Assert.Empty(area.enemyVisibleList);

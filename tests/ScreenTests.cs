@@ -176,7 +176,7 @@ public class ScreenTests : World {
 		Assert.True(ControlsOn);
 		Assert.True((Object.FindObjectOfType(typeof(DemoFppGameCS)) as DemoFppGameCS).enabled);
 		Assert.False(TimerControl.isTimeFroozen);
-		Assert.Equal(TutorialControl.TutorialState.WELCOME, TutorialControl.Instance.currentState);
+		Assert.Equal(TutorialControl.TutorialState.AIM_SHOOTING_TARGET, TutorialControl.Instance.currentState);
 	}
 
 	[Fact]
@@ -252,6 +252,8 @@ public class ScreenTests : World {
 		Assert.Equal(2, UserPrefs.currentMissionNo);
 		Do("wait 0.2");
 		Assert.Equal(3, UserPrefs.currentMissionNo);
+		Do("wait 0.8");
+		Assert.Equal(-2520f, Child("MISSIONSSCREEN", "MissionScreenPanel").transform.localPosition.x);
 		Assert.False(UserPrefs.isMissionCompleted);
 	}
 
@@ -299,16 +301,29 @@ public class ScreenTests : World {
 		Assert.NotNull(GameObject.Find("BuyPackageScreen(Clone)"));
 
 		Fail();
+		MissionManager.headShots = MissionManager.totalHits = MissionManager.totalShots = 1;
 		Do("click RETRY");
 		Assert.Equal("SubWay", Application.loadedLevelName);
 		Assert.Null(GameObject.Find("MissionFailed(Clone)"));
 		Do("wait 0.1");
 		Assert.Equal(State.MISSIONSTART, Now);
+		Assert.Equal(0f, MissionManager.headShots + MissionManager.totalHits + MissionManager.totalShots);
 
 		Do("wait 1.1", "click TAP");
 		Fail();
 		Do("click OK");
 		AssertBackInMissionsScreen();
+	}
+
+	[Fact]
+	public void TheClockStopsWhenTheMissionFails() {
+		Unlock(10);
+		Play(10);
+		Fail();
+		Do("click medKitButton", "click cancelBtn");
+		string clock = Text("GAMEPLAY", "Timer");
+		Do("wait 1.1");
+		Assert.Equal(clock, Text("GAMEPLAY", "Timer"));
 	}
 
 	[Fact]
