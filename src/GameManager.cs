@@ -70,9 +70,10 @@ public class GameManager : SingeltonBase<GameManager> {
 		if(Instance != this || Application.loadedLevelName != Constants.SCENE_MENU)
 			return;
 
-		// Back from a mission: the screens registered in the mission went with its scene, and the
-		// missions screen opens, sliding on when the mission was won.
+		// Back from a mission or a menu screen that reloads the scene: the screens registered went
+		// with the scene, and the missions screen opens, sliding on when the mission was won.
 		SetCurrentGameState(GameState.MISSIONSSCREEN);
+		SingeltonBase<MenuManager>.Instance.Deregister(GameState.MISSIONSSCREEN);
 		SingeltonBase<MenuManager>.Instance.destroysAllScreensIfMajor(GameState.MISSIONSSCREEN);
 		UserPrefs.animateMissionScreen = UserPrefs.isMissionCompleted;
 		SingeltonBase<MenuManager>.Instance.StartMenu();

@@ -15,6 +15,7 @@ namespace MenuManagerEnums
 		RateUsMenuManager,
 		SettingsMenuManager,
 		OutOfCashMenuManager,
-		HUDMENUMANAGER
+		HUDMENUMANAGER,
+		PlaceholderScreen
 	};
 }

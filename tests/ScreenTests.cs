@@ -105,6 +105,9 @@ public class ScreenTests : World {
 		Do("click MOVEFORWARD", "click PLAY");
 		Assert.Equal(State.UNLOCKMISSION, Now);
 		Assert.NotNull(GameObject.Find("UnlockMissionScreen(Clone)"));
+		Do("key Escape");
+		AssertBackInMissionsScreen();
+		Assert.Equal(new[] { "MISSIONSSCREEN" }, Host.Screens().Keys);
 	}
 
 	[Fact]
@@ -115,6 +118,9 @@ public class ScreenTests : World {
 		Assert.Equal(State.STORE, Now);
 		Do("key Escape", "click PLAY", "click ADDCASH");
 		Assert.Equal(State.BANKSCREEN, Now);
+		Do("key Escape");
+		Assert.Equal(State.MAINMENU, Now);
+		Assert.Equal(new[] { "MAINMENU" }, Host.Screens().Keys);
 	}
 
 	[Fact]
