@@ -189,10 +189,30 @@ public static class Host {
 					Camera.main.transform.LookAt(aimAt.transform);
 				Engine.Frame();
 				return true;
+			case "move":
+				ModeController rig = UnityEngine.Object.FindObjectOfType(typeof(ModeController)) as ModeController;
+				if(rig == null) {
+					Console.WriteLine("no player");
+					return true;
+				}
+				float[] xyz = arg.Split(' ').Select(n => float.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+				rig.transform.position = new Vector3(xyz[0], xyz[1], xyz[2]);
+				Engine.Frame();
+				return true;
+			case "labels":
+				foreach(UILabel label in Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<UILabel>()))
+					if(label != null && label.enabled)
+						Console.WriteLine(Path(label.transform) + " = " + label.text);
+				return true;
 			case "state":
 				return true;
 		}
 		return false;
+	}
+
+	/// <summary>The object's path from its root, as `click` takes it.</summary>
+	static string Path(Transform t) {
+		return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
 	}
 
 	public static void Start() {
@@ -215,6 +235,8 @@ public static class Program {
 			if(!Host.Event(line))
 				Console.WriteLine("unknown event: " + line);
 			Report(line);
+			if(Engine.QuitRequested)
+				break;
 		}
 	}
 

@@ -159,8 +159,7 @@ public class WorldTests : World {
 		Assert.StartsWith("N", Instruction.text);
 
 		OpenDoorController door = GameObject.Find("Door").GetComponent<OpenDoorController>();
-		Player.transform.position = new Vector3(0, 1.6f, -10);
-		Do("wait 0.1", "click actionButton", "wait 1");
+		Do("move 0 1.6 -10", "click actionButton", "wait 1");
 		Assert.InRange(door.door1.transform.localEulerAngles.y, 40, 50);
 		Assert.True(door.GetComponent<AudioSource>().isPlaying);
 		Do("wait 1");
