@@ -28,12 +28,16 @@ public static class Scenes {
 	}
 
 	/// <summary>
-	/// A gameplay scene: the player at the origin looking along z, one area with three enemies ahead,
-	/// navigation, an objective and an arrow hint around the player's start, a door behind it.
+	/// A gameplay scene: the player at the origin looking along z; one area with three enemies ahead
+	/// (the idle one its backup, a divert on the walking one's way, a shootable explosive among them),
+	/// its flashback camera and a tutorial target; along the player's way (+x) a hint with a blinking
+	/// arrow, a once-only hint, two navigation nodes and the objective, where a bomb mission's timed
+	/// bomb stands; a door behind the player, a wall on its left, a hidden mesh and a moving object.
 	/// </summary>
 	public static void BuildGameplay() {
-		UnityEngine.Object.Instantiate(Prefab("Menus_/HUD"));
-		UnityEngine.Object.Instantiate(Prefab("Player"), new Vector3(0, 1.6f, 0), Quaternion.identity);
+		GameObject hud = (GameObject)UnityEngine.Object.Instantiate(Prefab("Menus_/HUD"));
+		GameObject player = (GameObject)UnityEngine.Object.Instantiate(Prefab("Player"), new Vector3(0, 1.6f, 0), Quaternion.identity);
+		hud.transform.Find("grenadeButton").GetComponent<UIButtonMessage>().target = player.GetComponentInChildren<GernadeThrow>().gameObject;
 		new GameObject("MissionManager").AddComponent<MissionManager>();
 
 		GameObject pool = Make("ObjectPool", Vector3.zero);
@@ -44,45 +48,86 @@ public static class Scenes {
 
 		GameObject area = Make("MiniMission", new Vector3(0, 0, 15));
 		Box(area, new Vector3(40, 10, 50), true);
-		area.AddComponent<MiniMission>().totalInvisibleEnemy = 1;
+		MiniMission miniMission = area.AddComponent<MiniMission>();
+		miniMission.totalInvisibleEnemy = 1;
+		miniMission.storyTellingCameraController = area.AddComponent<StoryTellingCameraController>();
+		miniMission.storyTellingCameraController.flashBackCamera = Make("FlashBackCamera", new Vector3(0, 10, 0), area.transform);
 		GameObject visible = Destination(area, "Destination", new Vector3(-5, 0, 15), EnemyDestination.DestinationType.VISIBLE_DESTINATION);
 		Destination(area, "SpawnPoint", new Vector3(0, 0, 40), EnemyDestination.DestinationType.INVISIBLE);
 		Creator(area, "WalkingEnemy", new Vector3(-5, 0, 25), MissionControler.EnemyStartingStance.WALK, false).preferedDestination = visible.transform;
-		Creator(area, "IdleEnemy", new Vector3(0, 0, 20), MissionControler.EnemyStartingStance.IDLE, false);
+		Creator(area, "IdleEnemy", new Vector3(0, 0, 20), MissionControler.EnemyStartingStance.IDLE, false).isBackUpEnemy = true;
 		Creator(area, "HighValueTarget", new Vector3(5, 0, 30), MissionControler.EnemyStartingStance.IDLE, true);
 		area.SetActive(true);
+
+		GameObject divert = Make("DestinationDivert", new Vector3(-5, 1, 17));
+		Box(divert, new Vector3(2, 2, 2), true);
+		divert.AddComponent<DestinationDivert>().destination = Make("Cover", new Vector3(-8, 0, 17));
+		divert.SetActive(true);
+
+		GameObject explosive = Make("Detonator", new Vector3(-3, 0, 20));
+		explosive.AddComponent<DetonatorController>();
+		GameObject barrel = Make("Barrel", new Vector3(-3, 0.5f, 20), explosive.transform);
+		barrel.tag = "ShootingTarget";
+		Box(barrel, new Vector3(1, 1, 1), false);
+		Rigidbody body = barrel.AddComponent<Rigidbody>();
+		body.isKinematic = true;
+		body.useGravity = false;
+		barrel.SetActive(true);
+		explosive.SetActive(true);
+
+		GameObject target = Make("TutorialTarget", new Vector3(3, 1.6f, 8));
+		target.tag = "ShootingTarget";
+		Box(target, new Vector3(1, 1, 1), false);
+		target.AddComponent<TutorialTargetController>();
+		target.SetActive(true);
 
 		GameObject navigation = Make("NavigationController", Vector3.zero);
 		navigation.AddComponent<NavigationController>();
 		navigation.SetActive(true);
+
+		GameObject hint = Trigger("NavigationText", new Vector3(5, 1, 0));
+		NavigationText navigationText = hint.AddComponent<NavigationText>();
+		navigationText.TextToDisplay = "Move ahead";
+		navigationText.arrow = Make("HintArrow", new Vector3(5, 3, 0), hint.transform);
+		navigationText.arrow.AddComponent<Renderer>();
+		navigationText.arrow.AddComponent<Blink>();
+		navigationText.arrow.SetActive(true);
+		hint.SetActive(true);
+
+		GameObject onceHint = Trigger("NavigationText_New", new Vector3(10, 1, 0));
+		onceHint.AddComponent<NavigationText_New>().TextToDisplay = "Keep going";
+		onceHint.SetActive(true);
+
 		for(int i = 1; i <= 2; i++) {
-			GameObject node = Make("NavigationNode" + i, new Vector3(0, 1, 0));
-			Box(node, new Vector3(4, 4, 4), true);
+			GameObject node = Trigger("NavigationNode" + i, new Vector3(10 + 5 * i, 1, 0));
 			NavigationNode navigationNode = node.AddComponent<NavigationNode>();
 			navigationNode.node = node.transform;
 			navigationNode.isLastNode = i == 2;
 			node.SetActive(true);
 		}
 
-		GameObject hint = Make("NavigationText", new Vector3(0, 1, 0));
-		Box(hint, new Vector3(4, 4, 4), true);
-		hint.AddComponent<NavigationText>().TextToDisplay = "Move ahead";
-		hint.SetActive(true);
-
-		GameObject objective = Make("Objective", new Vector3(0, 1, 0));
-		Box(objective, new Vector3(4, 4, 4), true);
+		GameObject objective = Trigger("Objective", new Vector3(25, 1, 0));
 		objective.AddComponent<AudioSource>();
 		ObjectiveAcived objectiveAcived = objective.AddComponent<ObjectiveAcived>();
 		objectiveAcived.textToDisplayOnStart = "Reach the objective";
 		objectiveAcived.textToDisplay = "Objective reached";
 		objectiveAcived.nextObjectiveTextToDisplay = string.Empty;
 		objectiveAcived.isFinalObjective = true;
-		objectiveAcived.objectiveIndicator = Make("ObjectiveIndicator", new Vector3(0, 3, 0), objective.transform);
+		objectiveAcived.objectiveIndicator = Make("ObjectiveIndicator", new Vector3(25, 3, 0), objective.transform);
+		objectiveAcived.objectiveIndicator.AddComponent<SimpleRotatorCS>();
 		objectiveAcived.objectiveIndicator.SetActive(true);
 		objective.SetActive(true);
 
-		GameObject door = Make("Door", new Vector3(0, 1, -10));
-		Box(door, new Vector3(4, 4, 4), true);
+		// A bomb mission's bomb stands at the objective, which defuses it.
+		if(MissionManager.currentMission.missionInfo.missionType == MissionControler.MissionType.DEFUSE) {
+			GameObject bomb = Make("Bomb", new Vector3(25, 0, 0));
+			DetonatorController timedBomb = bomb.AddComponent<DetonatorController>();
+			timedBomb.isMissionTimedBomb = true;
+			timedBomb.bomb = objectiveAcived.hurdle = bomb;
+			bomb.SetActive(true);
+		}
+
+		GameObject door = Trigger("Door", new Vector3(0, 1, -10));
 		door.AddComponent<AudioSource>();
 		OpenDoorController openDoor = door.AddComponent<OpenDoorController>();
 		openDoor.isRotatingDoor = true;
@@ -93,6 +138,20 @@ public static class Scenes {
 		openDoor.door1.SetActive(true);
 		openDoor.door2.SetActive(true);
 		door.SetActive(true);
+
+		GameObject wall = Make("Wall", new Vector3(-15, 1, 0));
+		wall.tag = "Wall";
+		Box(wall, new Vector3(2, 4, 10), false);
+		wall.SetActive(true);
+
+		GameObject hidden = Make("HiddenMesh", new Vector3(-10, 1, 5));
+		hidden.AddComponent<Renderer>();
+		hidden.AddComponent<OffMeshRendrers>();
+		hidden.SetActive(true);
+
+		GameObject moving = Make("MovingObject", new Vector3(-10, 1, 30));
+		moving.AddComponent<ObjectMovement>();
+		moving.SetActive(true);
 
 		GameObject ground = Make("Ground", new Vector3(0, -0.5f, 0));
 		Box(ground, new Vector3(200, 1, 200), false);
@@ -128,6 +187,13 @@ public static class Scenes {
 		if(parent != null)
 			go.transform.parent = parent;
 		go.transform.position = position;
+		return go;
+	}
+
+	/// <summary>An inactive object in a 4 unit trigger box.</summary>
+	static GameObject Trigger(string name, Vector3 position) {
+		GameObject go = Make(name, position);
+		Box(go, new Vector3(4, 4, 4), true);
 		return go;
 	}
 

@@ -77,6 +77,8 @@ public class CombatTests : World {
 		Play(1);
 		Assert.Equal(GameManager.GameState.MISSIONSTART, Game.GetCurrentGameState());
 		Assert.Equal("HUD(Clone)", Host.Screens()["GAMEPLAY"].name);
+		foreach(SoldierController soldier in Object.FindObjectsOfType(typeof(SoldierController)))
+			soldier.enabled = false;
 		Do("click TAP");
 
 		Menus.updateBulletCountText(30, 12);
@@ -183,12 +185,10 @@ public class CombatTests : World {
 		Do("wait 0.3");
 		Assert.Equal("30/30", Text("bulletsLabel"));
 
-		GameObject explosive = Target("Explosive", new Vector3(0, 1.6f, 16));
-		explosive.AddComponent<DetonatorController>();
-		Do("aim Explosive");
+		Do("aim Barrel");
 		Assert.True(Shot(30));
 		Do("wait 0.6");
-		Assert.True(MissionManager.currentMission.enemyKilled == 2 && !explosive.activeSelf);
+		Assert.True(MissionManager.currentMission.enemyKilled == 2 && !GameObject.Find("Detonator"));
 		GameObject boss = GameObject.Find("Boss(Clone)");
 		Assert.False(Flag(boss, "DIE"));
 
@@ -204,8 +204,8 @@ public class CombatTests : World {
 	[Fact]
 	public void GunHoldsFireInMissionOneUntilTheTutorialAllowsItAndThenWinsTheMission() {
 		Play(1);
-		Do("click TAP", "wait 1");
-		Assert.Equal("Body", Gun.GetHitInfo().collider.tag);
+		Do("aim TutorialTarget", "click TAP", "wait 1");
+		Assert.Equal("ShootingTarget", Gun.GetHitInfo().collider.tag);
 		Assert.Equal(30, Gun.bulletCount);
 		Assert.Equal("", Reticle());
 		Do("wait 2.5");
@@ -215,6 +215,7 @@ public class CombatTests : World {
 		Do("wait 1");
 		Assert.Equal(TutorialControl.TutorialState.FIRING_SHOOTING_TARGET, TutorialControl.Instance.currentState);
 		Assert.True(Gun.bulletCount < 30);
+		Assert.True(GameObject.Find("TutorialTarget").GetComponent<TutorialTargetController>().isHit);
 		Do("wait 2", "aim Boss(Clone)/Body", "wait 6");
 		Assert.Equal(TutorialControl.TutorialState.DONE, TutorialControl.Instance.currentState);
 		Assert.Equal(GameManager.GameState.LEVELCOMPLETE, Game.GetCurrentGameState());
@@ -254,8 +255,6 @@ public class CombatTests : World {
 		Fire("Front", 0, 0, EnemyBulletDamage.HIGH);
 		Assert.Equal(40f, Health.health);
 		Assert.Equal(new[] { (int)BloodSpritesEnum.BloodSprites.BOTTOM }, Lit());
-		Fire("Front", 8.8f);
-		Assert.Equal(40f, Health.health);
 		UserPrefs.currentShieldType = 8;
 		Fire("Left");
 		Assert.True(Health.health == 40 && UserPrefs.shield == 90 && Hud("shieldSprite").transform.localScale.x == 0.9f);

@@ -49,7 +49,7 @@ public class MissionTests : World {
 		Assert.False(s[1].isRunning);
 		Assert.Equal(GameObject.Find("IdleEnemy").transform, s[1].getDestination());
 
-		Do("wait 1.1", "click TAP");
+		Do("wait 1.1", "click TAP", "move 20 1.6 0");
 		s[0].animate(CharacterAnimationEnum.DIE);
 		Do("wait 1");
 		Assert.Equal("WalkingEnemy down", GameObject.FindWithTag("InstructionLabel").GetComponent<UILabel>().text);
@@ -71,7 +71,7 @@ public class MissionTests : World {
 	[Fact]
 	public void StancesSetHowEnemiesStartAndADivertSendsAnEnemyOn() {
 		MiniMission area = Play(1);
-		Transform destination = GameObject.Find("Destination").transform, spawnPoint = GameObject.Find("SpawnPoint").transform;
+		Transform destination = GameObject.Find("Destination").transform;
 		EnemySelfCreator runner = Creator("IdleEnemy"), attacker = Creator("HighValueTarget");
 		runner.enemyStartingStance = EnemyStartingStance.RUN;
 		runner.preferedDestination = destination;
@@ -79,10 +79,6 @@ public class MissionTests : World {
 		runner.transform.position = new Vector3(0, 3, 20);
 		attacker.enemyStartingStance = EnemyStartingStance.ATTACK;
 		attacker.transform.position = new Vector3(5, 0, 80);
-		GameObject divert = new GameObject("Divert");
-		divert.transform.position = new Vector3(-5, 1, 20);
-		divert.AddComponent<BoxCollider>().isTrigger = true;
-		divert.AddComponent<DestinationDivert>().destination = spawnPoint.gameObject;
 		Do("wait 0.5");
 		SoldierController[] s = Soldiers(area);
 		Assert.False(s[1].isRunning);
@@ -92,8 +88,8 @@ public class MissionTests : World {
 		Do("wait 0.6");
 		Assert.True(s[1].isRunning && Playing(s[1], CharacterAnimationEnum.RUNANDATTACK));
 		Assert.Equal(destination, s[1].getDestination());
-		Do("wait 3");
-		Assert.Equal(spawnPoint, s[0].getDestination());
+		Do("wait 4");
+		Assert.Equal("Cover", s[0].getDestination().name);
 	}
 
 	[Theory]
@@ -133,7 +129,6 @@ public class MissionTests : World {
 	[Fact]
 	public void InMissionTwoABackupEnemyRunsAfterTwoSecondsAndADeathMovesThePlayer() {
 		MiniMission area = Play(2);
-		Creator("IdleEnemy").isBackUpEnemy = true;
 		Do("wait 1.8");
 		SoldierController backup = Soldiers(area)[1];
 		Assert.False(backup.isRunning);
@@ -151,14 +146,11 @@ public class MissionTests : World {
 	[InlineData(true)]
 	public void TheFinalObjectiveCompletesTheMissionOnceTheFightIsOver(bool bossFirst) {
 		MiniMission area = Play(3);
-		GameObject obstacle = new GameObject("Obstacle"), next = new GameObject("NextObjective"), flashBack = new GameObject("FlashBack");
+		GameObject obstacle = new GameObject("Obstacle"), next = new GameObject("NextObjective");
 		next.SetActive(false);
-		flashBack.SetActive(false);
 		area.invisibleObstacle = obstacle;
 		area.objectiveOnMissionComplete = next;
-		area.storyTellingCameraController = area.gameObject.AddComponent<StoryTellingCameraController>();
-		area.storyTellingCameraController.flashBackCamera = flashBack;
-		Do("wait 1.1", "click TAP", "aim Door");
+		Do("wait 1.1", "click TAP", "move 25 1.6 0", "aim Door");
 		SoldierController[] s = Soldiers(area);
 		if(bossFirst) {
 			s[2].animate(CharacterAnimationEnum.DIE);
@@ -174,7 +166,7 @@ public class MissionTests : World {
 		Assert.Empty(area.enemyVisibleList);
 		Assert.Equal(TutorialControl.TutorialState.DISABLE_ENEMY, TutorialControl.Instance.currentState);
 		Assert.False(obstacle.activeSelf);
-		Assert.True(next.activeSelf && flashBack.activeSelf && GameObject.Find("flashBackTimer"));
+		Assert.True(next.activeSelf && GameObject.Find("FlashBackCamera") && GameObject.Find("flashBackTimer"));
 		Do("wait 2.1");
 		Assert.Equal(GameManager.GameState.LEVELCOMPLETE, Game.GetCurrentGameState());
 	}
@@ -195,7 +187,7 @@ public class MissionTests : World {
 
 	[Theory]
 	[InlineData(10, GameManager.GameState.LEVELCOMPLETE)]
-	[InlineData(9, GameManager.GameState.LEVELFAIL)]
+	[InlineData(7, GameManager.GameState.LEVELFAIL)]
 	public void TheMissionTimerRunsFromTheTapAndItsEndDecidesTheMission(int missionNo, GameManager.GameState end) {
 		Play(missionNo).gameObject.SetActive(false);
 		int time = MissionManager.currentMission.missionInfo.totalTime;

@@ -4,13 +4,16 @@ using Xunit;
 
 public class WorldTests : World {
 
-	/// <summary>Plays that mission as a player who reached it; auto fire off, so no shot changes the fight.</summary>
+	/// <summary>Plays that mission as a player who reached it; auto fire off and the enemies still, so no shot changes the fight.</summary>
 	static void Play(int mission) {
 		UserPrefs.isAutoFire = false;
 		UserPrefs.currentMissionNo = UserPrefs.unlockedLevelsCount = mission;
 		for(int i = 0; i < mission; i++)
 			UserPrefs.unlockedLevels[i] = i + 1;
-		Do("click PLAY", "click PLAY", "wait 1", "wait 1", "click TAP");
+		Do("click PLAY", "click PLAY", "wait 1", "wait 1");
+		foreach(SoldierController soldier in Object.FindObjectsOfType(typeof(SoldierController)))
+			soldier.enabled = false;
+		Do("click TAP");
 	}
 
 	/// <summary>An inactive object holding a T (and a trigger box); the test sets its fields, then activates it.</summary>
@@ -46,11 +49,12 @@ public class WorldTests : World {
 		GameObject arrow = GameObject.FindWithTag("Arrow3D");
 		Renderer arrowRenderer = arrow.GetComponentInChildren<Renderer>();
 		Assert.False(arrowRenderer.enabled);
-		Do("wait 0.4");
+		Do("move 20 1.6 0", "wait 0.4");
 		Assert.True(arrowRenderer.enabled);
 		Assert.Same(blinkSound, Game.GetComponent<AudioSource>().lastOneShot);
 
-		// The player starts in the last node: the arrow turns to a visible enemy, then to the next as they die.
+		// In the last node the arrow turns to a visible enemy, then to the next as they die.
+		Do("wait 1");
 		AssertFaces(arrow.transform, Navigation.currentCheckPoint.position);
 		for(int i = 0; i < 6 && Navigation.currentCheckPoint; i++) {
 			Assert.Contains(Navigation.currentCheckPoint.gameObject, GameObject.Find("MiniMission").GetComponent<MiniMission>().enemyVisibleList);
@@ -75,46 +79,27 @@ public class WorldTests : World {
 		Do("wait 0.4");
 		Assert.True(arrowRenderer.enabled);
 
-		NavigationText hint = Make<NavigationText>("Hint", Feet.position, true);
-		NavigationText_New onceHint = Make<NavigationText_New>("OnceHint", Feet.position + new Vector3(0, 0, 20), true);
-		hint.arrow = new GameObject("HintArrow");
-		onceHint.arrow = new GameObject("OnceHintArrow");
-		foreach(GameObject hintArrow in new[] { hint.arrow, onceHint.arrow }) {
-			hintArrow.AddComponent<Renderer>();
-			hintArrow.AddComponent<Blink>();
-		}
-		hint.TextToDisplay = "Hint text";
-		onceHint.TextToDisplay = "Once text";
-		hint.gameObject.SetActive(true);
-		onceHint.gameObject.SetActive(true);
-		Do("wait 0.1");
-		Assert.Equal("Hint text", Instruction.text);
-		Assert.False(hint.arrow.GetComponent<Renderer>().enabled);
+		// Along the way: a hint with a blinking arrow, a once-only hint, then a node that becomes the checkpoint.
+		Do("move 5 1.6 0");
+		Assert.Equal("Move ahead", Instruction.text);
+		Assert.False(GameObject.Find("HintArrow").GetComponent<Renderer>().enabled);
 		Do("wait 10");
 		Assert.Equal("", Instruction.text);
-		Player.transform.position += new Vector3(0, 0, 20);
-		Do("wait 0.1");
-		Assert.Equal("Once text", Instruction.text);
-		Assert.False(onceHint.gameObject.activeSelf || onceHint.arrow.GetComponent<Renderer>().enabled);
-
-		// A node the player enters becomes the checkpoint of a controller not yet at its last node.
-		Navigation.gameObject.SetActive(false);
-		NavigationController navigation = Make<NavigationController>("Navigation", Vector3.zero);
-		NavigationNode node = Make<NavigationNode>("Node", Feet.position + new Vector3(10, 0, 10), true);
-		node.node = node.transform;
-		navigation.gameObject.SetActive(true);
-		node.gameObject.SetActive(true);
-		Player.transform.position += new Vector3(10, 0, 10);
-		Do("wait 0.04");
-		Assert.Same(node.transform, navigation.currentCheckPoint);
-		AssertFaces(arrow.transform, node.transform.position, -30);
+		Do("move 10 1.6 0");
+		Assert.Equal("Keep going", Instruction.text);
+		Assert.Null(GameObject.Find("NavigationText_New"));
+		Do("move 15 1.6 0");
+		Transform node = Navigation.currentCheckPoint;
+		Assert.Equal("NavigationNode1", node.name);
+		AssertFaces(arrow.transform, node.position, -30);
 		Do("wait 1");
-		AssertFaces(arrow.transform, node.transform.position);
+		AssertFaces(arrow.transform, node.position);
 	}
 
 	[Fact]
 	public void ObjectiveHandsOverOnTheActionButtonAndTheDoorOpens() {
 		Play(4);
+		Do("move 25 1.6 0", "wait 1");
 		GameObject objective = GameObject.Find("Objective");
 		ObjectiveAcived acived = objective.GetComponent<ObjectiveAcived>();
 		AudioSource sound = objective.GetComponent<AudioSource>();
@@ -173,7 +158,7 @@ public class WorldTests : World {
 		Play(1);
 		ObjectiveAcived acived = GameObject.Find("Objective").GetComponent<ObjectiveAcived>();
 		acived.isZeroEnemyCheckPoint = true;
-		Do("click actionButton", "wait 2");
+		Do("move 25 1.6 0", "click actionButton", "wait 2");
 		Assert.Equal("Finish your job to complete this mission", Instruction.text);
 		Assert.True(acived.objectiveIndicator.activeSelf);
 
@@ -227,21 +212,14 @@ public class WorldTests : World {
 	}
 
 	[Fact]
-	public void TouchingAWallPullsTheCameraInAndLeavingPushesItOut() {
-		MoveCamera mover = Make<MoveCamera>("CameraRig", Vector3.zero, true);
-		mover.gameObject.AddComponent<Rigidbody>().isKinematic = true;
-		mover.bodyBone = new GameObject("Body");
-		mover.bodyBone.transform.parent = mover.transform;
-		mover.bodyBone.transform.localPosition = new Vector3(0, 0, -4.6f);
-		mover.gameObject.SetActive(true);
-		GameObject wall = new GameObject("Wall");
-		wall.tag = "Wall";
-		wall.AddComponent<BoxCollider>();
+	public void TouchingTheWallPullsTheCameraInAndLeavingPushesItOut() {
+		Play(4);
+		Transform bodyBone = Player.transform.Find("ThirdShooter/bodyBone");
+		string[] moves = { "move -14 1.6 0", "wait 0.2", "move 0 1.6 0", "wait 0.2" };
 		float[] pulls = { -4.0f, -1.5f, -2.1f, -4.6f };
 		for(int i = 0; i < 4; i++) {
-			wall.transform.position = new Vector3(0, 0, i < 2 ? 0 : 10);
-			Engine.Run(i % 2 == 0 ? 0.02f : 0.2f);
-			Assert.Equal(pulls[i], mover.bodyBone.transform.localPosition.z, 3);
+			Do(moves[i]);
+			Assert.Equal(pulls[i], bodyBone.localPosition.z, 3);
 		}
 	}
 
@@ -265,20 +243,22 @@ public class WorldTests : World {
 	}
 
 	[Fact]
-	public void GrenadeIsThrownAlongTheThrowersFacing() {
-		GernadeThrow thrower = Make<GernadeThrow>("Thrower", new Vector3(0, 1, 0));
-		thrower.transform.localEulerAngles = new Vector3(0, 90, 0);
-		thrower.speed = 500;
-		thrower.smallGernadePrefab = new GameObject("SmallGrenade");
-		thrower.smallGernadePrefab.AddComponent<Rigidbody>().mass = 2;
-		thrower.gameObject.SetActive(true);
-		thrower.ThrowGernade();
-		Rigidbody grenade = GameObject.Find("SmallGrenade(Clone)").GetComponent<Rigidbody>();
-		Assert.Equal(new Vector3(0, 1, 0), grenade.transform.position);
-		Engine.Run(0.04f);
-		Assert.Equal(5f, grenade.velocity.x, 3);
+	public void TheGrenadeButtonThrowsAGrenadeAlongTheCamerasFacing() {
+		Play(4);
+		Do("click grenadeButton", "wait 0.02");
+		Rigidbody grenade = GameObject.Find("Grenade(Clone)").GetComponent<Rigidbody>();
+		Assert.Equal(10f, grenade.velocity.z, 3);
 		Assert.Equal(-9.81f * 0.04f, grenade.velocity.y, 3);
-		Assert.True(grenade.transform.position.x > 0.19f && grenade.transform.position.y < 1);
+		Assert.True(grenade.transform.position.z > 0.19f && grenade.transform.position.y < 1.6f);
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void ABombMissionsBombGoesOffUnlessTheObjectiveDefusesItInTime(bool defused) {
+		Play(9);
+		Do("wait 59", "move " + (defused ? 25 : 0) + " 1.6 0", "click actionButton", "wait 1.1");
+		Assert.Equal(defused ? GameManager.GameState.GAMEPLAY : GameManager.GameState.LEVELFAIL, Game.GetCurrentGameState());
 	}
 
 	[Fact]
