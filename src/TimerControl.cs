@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The HUD's mission clock: counts the current mission's totalTime down on its UILabel while time
-/// is not frozen and the game is in GAMEPLAY; at zero the mission completes if it succeeds upon time end, else fails.
+/// is not frozen and the game is in GAMEPLAY; at zero the mission completes if it succeeds upon time
+/// end, else fails.
 /// </summary>
 public class TimerControl : MonoBehaviour {
 	public static bool isTimeFroozen = false;

@@ -16,13 +16,11 @@ public class WorldTests : World {
 		Do("click TAP");
 	}
 
-	/// <summary>An inactive object holding a T (and a trigger box); the test sets its fields, then activates it.</summary>
-	static T Make<T>(string name, Vector3 position, bool trigger = false) where T : Component {
+	/// <summary>An inactive object holding a T; the test sets its fields, then activates it.</summary>
+	static T Make<T>(string name, Vector3 position) where T : Component {
 		GameObject go = new GameObject(name);
 		go.SetActive(false);
 		go.transform.position = position;
-		if(trigger)
-			go.AddComponent<BoxCollider>().isTrigger = true;
 		return go.AddComponent<T>();
 	}
 
