@@ -69,7 +69,7 @@ public class MissionTests : World {
 	}
 
 	[Fact]
-	public void StancesSetHowEnemiesStartAndADivertSendsAnEnemyOn() {
+	public void StancesSetHowEnemiesStartAndADivertSendsAnEnemyOnAndLetsShotsPass() {
 		MiniMission area = Play(1);
 		Transform destination = GameObject.Find("Destination").transform;
 		EnemySelfCreator runner = Creator("IdleEnemy"), attacker = Creator("HighValueTarget");
@@ -90,6 +90,9 @@ public class MissionTests : World {
 		Assert.Equal(destination, s[1].getDestination());
 		Do("wait 4");
 		Assert.Equal("Cover", s[0].getDestination().name);
+		ObjectPoolNew.instance.GetObjectForType("EnemyBullet", false, new Vector3(-5, 1, 20)).transform.rotation = Quaternion.LookRotation(new Vector3(0, 0, -1));
+		Do("wait 0.5");
+		Assert.DoesNotContain(Engine.Log, line => line.Contains("Exception"));
 	}
 
 	[Theory]
