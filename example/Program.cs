@@ -59,6 +59,7 @@ public static class Scenes {
 		Creator(area, "HighValueTarget", new Vector3(5, 0, 30), MissionControler.EnemyStartingStance.IDLE, true);
 		area.SetActive(true);
 
+		// The divert lies low at a soldier's feet: soldiers walk into it and shots fly over it.
 		GameObject divert = Make("DestinationDivert", new Vector3(-5, 0.25f, 17));
 		Box(divert, new Vector3(2, 0.5f, 2), true);
 		divert.AddComponent<DestinationDivert>().destination = Make("Cover", new Vector3(-8, 0, 17));
