@@ -11,6 +11,7 @@ public class Bullet : MonoBehaviour {
 	public float dist = 10000.0f; // maximum travel distance       
 	
 	private float spawnTime;
+	private float distLeft; // travel distance left in this flight
 	private Transform tr;
 	private bool isCollisionEnable;
 	public Transform orignator; // for AI enemies
@@ -22,10 +23,11 @@ public class Bullet : MonoBehaviour {
 
 	// Called when the object is active
 	void OnEnable() {
-		// OnEnable runs every time the bullet is taken from the pool, so the spawn time and flags
-		// must be reset here rather than in Start.
+		// OnEnable runs every time the bullet is taken from the pool, so the spawn time, distance
+		// and flags must be reset here rather than in Start.
 		tr = transform;
 		spawnTime = Time.time;
+		distLeft = dist;
 		// Hits are ignored until 0.02 s after spawn. Update turns them back on.
 		isCollisionEnable=false;
 		isDeactivated=false;
@@ -176,8 +178,8 @@ public class Bullet : MonoBehaviour {
 		tr.position += tr.forward * speed *Time.deltaTime;      
 		// With speed 50 and lifeTime 1.5, a bullet travels about 75 units before its lifetime runs
 		// out. That is far below dist, so the timer usually ends the flight.
-		dist -= speed *Time.deltaTime;  // checking the travel distance
-		if (Time.time > spawnTime + lifeTime || dist < 0.0f) // destroying the bullet if it travelled too far or existed too long
+		distLeft -= speed *Time.deltaTime;  // checking the travel distance
+		if (Time.time > spawnTime + lifeTime || distLeft < 0.0f) // destroying the bullet if it travelled too far or existed too long
 		{
 			ObjectPoolNew.instance.PoolObject(this.gameObject);
 		}

@@ -386,7 +386,7 @@ public class GunCS : MonoBehaviour {
 			instantiateBullet();
 				if(playerFirst == null)
 					playerFirst = GameObject.Find("PLAYER_first");
-				Quaternion rotation = playerFirst.transform.rotation;
+				Vector3 rotation = playerFirst.transform.eulerAngles;
 				Instantiate (Resources.Load ("effects/impactFlesh"), hit.point, Quaternion.Euler (rotation.x, -rotation.y, rotation.z));  
 			MissionManager.IncrimentTotalHits ();
 			}
@@ -451,7 +451,7 @@ public class GunCS : MonoBehaviour {
 			} else if (hit.collider.transform.tag == "Enemy") {
 				instantiateBullet();
 				
-				Quaternion rotation = GameObject.Find("PLAYER_first").transform.rotation;
+				Vector3 rotation = GameObject.Find("PLAYER_first").transform.eulerAngles;
 				Instantiate (Resources.Load ("effects/impactFlesh"), hit.point, Quaternion.Euler (rotation.x, -rotation.y, rotation.z));
 				SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.ENEMYDEATHSOUND);
 				
@@ -559,7 +559,7 @@ void instantiateBullet(){
 				else if(hitTransformRef.transform.GetComponent<KidnaperController> ()){
 					hitTransformRef.transform.GetComponent<KidnaperController> ().LastDeath();
 				}
-		Instantiate(Resources.Load("effects/impactFlesh"),hitTransformRef.point,Quaternion.Euler(playerFirst.transform.rotation.x,-playerFirst.transform.rotation.y,playerFirst.transform.rotation.z));
+		Instantiate(Resources.Load("effects/impactFlesh"),hitTransformRef.point,Quaternion.Euler(playerFirst.transform.eulerAngles.x,-playerFirst.transform.eulerAngles.y,playerFirst.transform.eulerAngles.z));
 	}
 
 

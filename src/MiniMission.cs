@@ -275,6 +275,7 @@ public class MiniMission : MonoBehaviour
 		else
 		{
 			// Stand-alone enemies are never recycled and use up no respawn.
+			enemyVisibleList.Remove(diedEnemy);
 			Destroy(diedEnemy,3f);
 		}
 		}

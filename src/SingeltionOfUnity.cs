@@ -49,7 +49,7 @@ public class SingeltoBaseDestroy<T> : MonoBehaviour where T : Component
             // scene unloads.
             _instance = this as T;
         }
-        else
+        else if (_instance != this)
         {
 			//Or else destroy it..
 			Destroy(gameObject);
@@ -108,7 +108,7 @@ public class SingeltonBase<T> : MonoBehaviour where T : Component
         {
             _instance = this as T;
         }
-        else
+        else if (_instance != this)
         {
 			//Or else destroy it..
 			Destroy(gameObject);

@@ -240,6 +240,16 @@ public class CombatTests : World {
 		Assert.InRange(flying.transform.position.z, 54f, 56f);
 		Do("wait 1.1");
 		Assert.Equal(6, pool.pooledObjects[0].Count);
+		// A bullet taken from the pool again flies its whole distance again.
+		GameObject shot = pool.pooledObjects[0][5];
+		shot.GetComponent<Bullet>().dist = 20;
+		for(int i = 0; i < 6; i++)
+			pool.GetObjectForType("EnemyBullet", true, new Vector3(0, 50, 100));
+		Do("wait 0.5");
+		Assert.Same(shot, pool.GetObjectForType("EnemyBullet", true, new Vector3(0, 50, 100)));
+		Do("wait 0.2");
+		Assert.True(shot.activeSelf);
+		Do("wait 1.5");
 
 		Collider[] sides = Health.GetComponentsInChildren<Collider>();
 		for(int i = 0; i < sides.Length; i++) {

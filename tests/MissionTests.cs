@@ -66,6 +66,14 @@ public class MissionTests : World {
 		Assert.True(s[1]);
 		Assert.False(s[2].isRunning);
 		Assert.Contains(((NavigationController)Object.FindObjectOfType(typeof(NavigationController))).currentCheckPoint.gameObject, area.enemyVisibleList);
+
+		// A stand-alone enemy uses up no respawn, and leaves the area's list.
+		area.totalInvisibleEnemy = 1;
+		s[0].isStandAlone = true;
+		s[0].animate(CharacterAnimationEnum.DIE);
+		Do("wait 0.1");
+		Assert.DoesNotContain(s[0].gameObject, area.enemyVisibleList);
+		Assert.Equal(1, area.totalInvisibleEnemy);
 	}
 
 	[Fact]

@@ -316,6 +316,15 @@ public class WorldTests : World {
 	class SceneOnly : SingeltoBaseDestroy<SceneOnly> {
 	}
 
+	class Kept : SingeltonBase<Kept> {
+	}
+
+	// Reads the singletons in its Awake, before their own Awake has run.
+	class EarlyReader : MonoBehaviour {
+		internal Component[] found;
+		void Awake() { found = new Component[] { SceneOnly.Instance, Kept.Instance }; }
+	}
+
 	[Fact]
 	public void SingletonsFindOrMakeTheirOneInstanceAndOnlyTheBaseOneOutlivesALoad() {
 		Assert.Same(Game, Object.FindObjectOfType(typeof(GameManager)));
@@ -334,5 +343,19 @@ public class WorldTests : World {
 		SceneOnly made = SceneOnly.Instance;
 		Assert.True(made);
 		Assert.Equal(HideFlags.HideAndDontSave, made.gameObject.hideFlags);
+
+		Object.Destroy(made.gameObject);
+		GameObject holder = new GameObject("Holder"), child = new GameObject("Child");
+		holder.SetActive(false);
+		EarlyReader reader = holder.AddComponent<EarlyReader>();
+		child.transform.parent = holder.transform;
+		SceneOnly early = child.AddComponent<SceneOnly>();
+		Kept kept = child.AddComponent<Kept>();
+		Engine.Frame();
+		holder.SetActive(true);
+		Engine.Frame();
+		Assert.Equal(new Component[] { early, kept }, reader.found);
+		Assert.True(early && kept);
+		Assert.Same(early, SceneOnly.Instance);
 	}
 }
