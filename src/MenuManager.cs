@@ -213,9 +213,9 @@ public class MenuManager : SingeltonBase<MenuManager> {
 				break;
 
 			case GameManager.GameState.UNLOCKMISSION :
-				InstantiateMenuScreen("Loading");
-				// The scene load result is not kept, so nothing waits on it. The loading screen
-				// shows only if no screen is registered for the state.
+				// Loaded directly: this state's screen is still registered, so InstantiateMenuScreen
+				// would skip it. The scene load result is not kept, so nothing waits on it.
+				Instantiate(Resources.Load("Menus_/Loading"));
 				Application.LoadLevelAsync("MenusScene");
 				break;
 			
@@ -236,7 +236,7 @@ public class MenuManager : SingeltonBase<MenuManager> {
 
 			case GameManager.GameState.RATEUS:
 				GameObject.Destroy(screen);
-				InstantiateMenuScreen("Loading");
+				Instantiate(Resources.Load("Menus_/Loading"));
 				Application.LoadLevelAsync("MenusScene");
 				// Popups before this one set timeScale to 0, so it is restored before returning to
 				// menus.
@@ -275,7 +275,7 @@ public class MenuManager : SingeltonBase<MenuManager> {
 				{
 				//Load the Menu Scene which contains all the menu prefabs
 					GameObject.Destroy(screen);
-				    InstantiateMenuScreen("Loading");
+				    Instantiate(Resources.Load("Menus_/Loading"));
 				    Application.LoadLevelAsync("MenusScene");
 				     Time.timeScale = 1.0f;
 			    }
@@ -294,7 +294,7 @@ public class MenuManager : SingeltonBase<MenuManager> {
 				GameObject.Destroy(screen_temp1);
 
 				//Load the Menu Scene which contains all the menu prefabs
-				InstantiateMenuScreen("Loading");
+				Instantiate(Resources.Load("Menus_/Loading"));
 				Application.LoadLevelAsync("MenusScene");
 				Time.timeScale = 1.0f;
 				break;

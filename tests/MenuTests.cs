@@ -11,6 +11,13 @@ public class MenuTests : World {
 
 	static GameManager.GameState State { get { return Game.GetCurrentGameState(); } }
 
+	// Back on a screen that returns to the menus: the loading screen shows until the load, a frame later.
+	static void BackToTheMenus() {
+		Menus.BackButtonHandling();
+		Assert.Equal(1, Count("Loading(Clone)"));
+		Do("wait 0.02");
+	}
+
 	// From the start to a running mission: the missions screen, its PLAY, the briefing's TAP.
 	static void Play() {
 		Do("click PLAY", "click PLAY", "wait 2", "click TAP");
@@ -139,7 +146,8 @@ public class MenuTests : World {
 		Assert.Equal(1, Time.timeScale);
 
 		Game.ChangeState(GameManager.GameState.LEVELFAIL);
-		Do("wait 0.1", "key Escape");
+		Do("wait 0.1");
+		BackToTheMenus();
 		Assert.Equal(Constants.SCENE_MENU, Application.loadedLevelName);
 		Assert.Equal(0, Count("HUD(Clone)") + Count("MissionFailed(Clone)"));
 		Assert.Equal(GameManager.GameState.MISSIONSSCREEN, State);
@@ -150,7 +158,8 @@ public class MenuTests : World {
 	public void BackButtonAfterAMissionOpensTheRatePromptEveryThirdTime() {
 		Play();
 		Game.ChangeState(GameManager.GameState.LEVELCOMPLETE);
-		Do("wait 0.1", "key Escape");
+		Do("wait 0.1");
+		BackToTheMenus();
 		Assert.Equal(1, Game.RateUsCount);
 		Assert.Equal(Constants.SCENE_MENU, Application.loadedLevelName);
 		Assert.Equal(0, Count("HUD(Clone)") + Count("MissionComplete(Clone)"));
@@ -163,7 +172,7 @@ public class MenuTests : World {
 		Assert.Equal(GameManager.GameState.RATEUS, State);
 		Assert.Equal(0, Count("HUD(Clone)") + Count("MissionComplete(Clone)"));
 		Assert.Equal(1, Count("RateUsScreen(Clone)"));
-		Do("key Escape");
+		BackToTheMenus();
 		Assert.Equal(Constants.SCENE_MENU, Application.loadedLevelName);
 		Assert.Equal(1, Time.timeScale);
 	}

@@ -105,7 +105,9 @@ public class ScreenTests : World {
 		Do("click MOVEFORWARD", "click PLAY");
 		Assert.Equal(State.UNLOCKMISSION, Now);
 		Assert.NotNull(GameObject.Find("UnlockMissionScreen(Clone)"));
-		Do("key Escape");
+		Menus.BackButtonHandling();
+		Assert.NotNull(GameObject.Find("Loading(Clone)"));
+		Do("wait 0.02");
 		AssertBackInMissionsScreen();
 		Assert.Equal(new[] { "MISSIONSSCREEN" }, Host.Screens().Keys);
 	}
