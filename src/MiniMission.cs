@@ -247,17 +247,16 @@ public class MiniMission : MonoBehaviour
 		if(!diedEnemyController.isStandAlone )
 		{
 			totalInvisibleEnemy-- ;
-			// Random.Range with ints excludes the maximum, so Floor changes nothing. For 4 points
-			// the index is 0–3.
-			int entryPos = (int)Mathf.Floor(Random.Range(0,enemyInVisiblePosList.Count));
-			int destinationPos = (int)Mathf.Floor(Random.Range(0,destinationPosList.Count));
+			// Random.Range with ints excludes the maximum: for 4 points the index is 0–3.
+			int entryPos = Random.Range(0,enemyInVisiblePosList.Count);
+			int destinationPos = Random.Range(0,destinationPosList.Count);
 			
 			int count=0;
 			// Rerolls at most twice the list size to avoid repeating the last destination. With 4
 			// points, that is up to 8 tries. With one point, it is always repeated.
 			while(destinationPos == lastDestPosition && count< destinationPosList.Count*2)
 			{
-				destinationPos = (int)Mathf.Floor(Random.Range(0,destinationPosList.Count));
+				destinationPos = Random.Range(0,destinationPosList.Count);
 				count++;
 			}
 			
@@ -304,12 +303,12 @@ public class MiniMission : MonoBehaviour
 		SoldierController Enemy = BackupEnemies[Random.Range(0,BackupEnemies.Count)] ;
 		if(!Enemy.isStandAlone )
 		{
-			int destinationPos = (int)Mathf.Floor(Random.Range(0,destinationPosList.Count));
+			int destinationPos = Random.Range(0,destinationPosList.Count);
 			
 			int count=0;
 			while(destinationPos == lastDestPosition && count< destinationPosList.Count*2)
 			{
-				destinationPos = (int)Mathf.Floor(Random.Range(0,destinationPosList.Count));
+				destinationPos = Random.Range(0,destinationPosList.Count);
 				count++;
 			}
 			
@@ -346,14 +345,14 @@ public class MiniMission : MonoBehaviour
 			SoldierController diedEnemyController = diedEnemy.GetComponent<SoldierController>(); 
 			if(!diedEnemyController.isStandAlone )
 			{
-				int destinationPos = (int)Mathf.Floor(Random.Range(0,destinationPosList.Count));
+				int destinationPos = Random.Range(0,destinationPosList.Count);
 			
 				int count=0;
 				if(destination == null)
 				{
 					while(destinationPos == lastDestPosition && count< destinationPosList.Count*2)
 					{
-						destinationPos = (int)Mathf.Floor(Random.Range(0,destinationPosList.Count));
+						destinationPos = Random.Range(0,destinationPosList.Count);
 						count++;
 					}
 					if(destinationPosList[destinationPos].transform.Equals(diedEnemyController.getDestination()))

@@ -89,7 +89,7 @@ public class MissionStartMenuManager : IMenuManager
 				// Mission timers and timed bombs start only now, so briefing time is not counted.
 				TimerControl.isTimeFroozen = false;
 
-				DetonatorController[] detonators = (DetonatorController[]) FindObjectsOfType(typeof(DetonatorController)) as DetonatorController[];
+				DetonatorController[] detonators = FindObjectsOfType(typeof(DetonatorController)) as DetonatorController[];
 				for(int i=0; i<detonators.Length; i++)
 				{		
 					if(detonators[i].isMissionTimedBomb)

@@ -68,7 +68,7 @@ namespace AnimationController
 				GameObject bullet = modeController.getEnemyBullet();
 				bullet.transform.position = transform.position + Vector3.up * 1.5f;
 				bullet.transform.rotation = Quaternion.LookRotation(player.transform.position - bullet.transform.position);
-				bullet.GetComponent<Bullet>().setDamage((EnemyBulletDamage)(int)fireRate);
+				bullet.GetComponent<Bullet>().setDamage((EnemyBulletDamage)fireRate);
 				bullet.GetComponent<Bullet>().orignator = transform;
 			}
 			if(Time.time >= spotTime + waitToReloacteTime) {
