@@ -112,19 +112,15 @@ public class GunCS : MonoBehaviour {
 			// otherwise, so going from 40 to 30 takes ten steps. It is not clamped, so a
 			// fractional start can end just past the bound.
 			if(isZoomEnabled){
-				float q = camera.fieldOfView;
-				if(q > 30){
-					q = q - 1;
+				if(camera.fieldOfView > 30){
+					camera.fieldOfView -= 1;
 				}
-				camera.fieldOfView = q;
 			}
 			else
 			{
-				float e = camera.fieldOfView;
-				if(e < 40){
-					e = e+1;
+				if(camera.fieldOfView < 40){
+					camera.fieldOfView += 1;
 				}		
-				camera.fieldOfView = e;
 				
 			}
 		}
@@ -132,30 +128,28 @@ public class GunCS : MonoBehaviour {
 			// During the last bullet, the camera zooms two degrees a step down to about 15, but
 			// only once the active objective is done.
 			if(MissionManager.currentMission.IsObjectiveAciveDone){
-				float r = camera.fieldOfView;
-				if(r > 15){
-					r =r - 2;
+				if(camera.fieldOfView > 15){
+					camera.fieldOfView -= 2;
 				}
-				camera.fieldOfView = r;
 			
 			}
 		}
 		
 		
-		Ray ray1 =  new Ray ();
+		Ray ray;
 		if (isThirdPerson) {			
-			ray1 = new Ray (laser.transform.position, laser.transform.forward);
-			Debug.DrawRay (ray1.origin, ray1.direction * firingRang, Color.yellow);
+			ray = new Ray (laser.transform.position, laser.transform.forward);
+			Debug.DrawRay (ray.origin, ray.direction * firingRang, Color.yellow);
 
 			// Reset before each cast so that a miss keeps no transform from the previous step.
 			hit = new RaycastHit ();
 			Physics.Raycast (laser.transform.position, laser.transform.forward, out hit, firingRang);
 		} else {
 			// Viewport point 0.5, 0.5 is the centre of the screen.
-			ray1 = camera.ViewportPointToRay (new Vector3 (0.5F, 0.5F, 0)); 
-			Debug.DrawRay (ray1.origin, ray1.direction * firingRang, Color.yellow);
+			ray = camera.ViewportPointToRay (new Vector3 (0.5F, 0.5F, 0)); 
+			Debug.DrawRay (ray.origin, ray.direction * firingRang, Color.yellow);
 			hit = new RaycastHit ();
-			Physics.Raycast (ray1, out hit, firingRang);
+			Physics.Raycast (ray, out hit, firingRang);
 		}
 		if (UserPrefs.isAutoFire) {
 			if (hit.transform) {

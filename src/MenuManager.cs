@@ -260,10 +260,8 @@ public class MenuManager : SingeltonBase<MenuManager> {
 			case GameManager.GameState.LEVELCOMPLETE:
 
 				//to fix nevigation issue when pauses are closed
-				List<object> screenItems_Temp = dictionary[GameManager.GameState.GAMEPLAY.ToString()];
 				// The GAMEPLAY entry's screen (the HUD) is destroyed with the result screen.
-				GameObject screen_temp = screenItems_Temp[1] as GameObject;
-				GameObject.Destroy(screen_temp);
+				GameObject.Destroy(dictionary[GameManager.GameState.GAMEPLAY.ToString()][1] as GameObject);
 
 				SingeltonBase<GameManager>.Instance.RateUsCount++;
 				// Every third finished mission shows the rate prompt until the player has rated.
@@ -288,10 +286,8 @@ public class MenuManager : SingeltonBase<MenuManager> {
 				GameObject.Destroy(screen);
 
 				//to fix nevigation issue when pauses are closed
-				List<object> screenItems_temp = dictionary[GameManager.GameState.GAMEPLAY.ToString()];
 				// As in LEVELCOMPLETE, the GAMEPLAY entry's screen (the HUD) goes too.
-				GameObject screen_temp1 = screenItems_temp[1] as GameObject;
-				GameObject.Destroy(screen_temp1);
+				GameObject.Destroy(dictionary[GameManager.GameState.GAMEPLAY.ToString()][1] as GameObject);
 
 				//Load the Menu Scene which contains all the menu prefabs
 				Instantiate(Resources.Load("Menus_/Loading"));
