@@ -331,7 +331,7 @@ public class MiniMission : MonoBehaviour
 		}
 	}
 
-	public void shouldITakeCover(GameObject diedEnemy,Transform destination, bool isForceMovement)
+	public void shouldITakeCover(GameObject enemy,Transform destination, bool isForceMovement)
 	{
 		
 		int takeCoverChance = Random.Range(0,75);
@@ -342,8 +342,8 @@ public class MiniMission : MonoBehaviour
 		
 		try
 		{
-			SoldierController diedEnemyController = diedEnemy.GetComponent<SoldierController>(); 
-			if(!diedEnemyController.isStandAlone )
+			SoldierController enemyController = enemy.GetComponent<SoldierController>(); 
+			if(!enemyController.isStandAlone )
 			{
 				int destinationPos = Random.Range(0,destinationPosList.Count);
 			
@@ -355,14 +355,14 @@ public class MiniMission : MonoBehaviour
 						destinationPos = Random.Range(0,destinationPosList.Count);
 						count++;
 					}
-					if(destinationPosList[destinationPos].transform.Equals(diedEnemyController.getDestination()))
+					if(destinationPosList[destinationPos].transform.Equals(enemyController.getDestination()))
 					{
 						Debug.Log(" Destination... Same");
 						// A forced move takes the first other destination. An unforced one gives
 						// up.
 						if(isForceMovement)
 						{
-							destinationPos = getOtherDestination(diedEnemyController);
+							destinationPos = getOtherDestination(enemyController);
 						}
 						else
 						{
@@ -375,23 +375,23 @@ public class MiniMission : MonoBehaviour
 				}
 			
 				
-				diedEnemyController.isRunning = true;
-				diedEnemyController.inRange = false;
-				diedEnemyController.isAttackEnabled = false;
+				enemyController.isRunning = true;
+				enemyController.inRange = false;
+				enemyController.isAttackEnabled = false;
 				if(destination)
 				{
-					diedEnemyController.setDestination(destination);
+					enemyController.setDestination(destination);
 				}
 				else
 				{
-					diedEnemyController.setDestination(destinationPosList[destinationPos].transform);
+					enemyController.setDestination(destinationPosList[destinationPos].transform);
 				}
-				diedEnemyController.animate(CharacterAnimationEnum.RUNANDATTACK);
-				diedEnemyController.IsVisible = true;
+				enemyController.animate(CharacterAnimationEnum.RUNANDATTACK);
+				enemyController.IsVisible = true;
 			}
 			else
 			{
-				Destroy(diedEnemy,3f);
+				Destroy(enemy,3f);
 			}
 		}
 		catch(System.Exception ex)
@@ -409,12 +409,12 @@ public class MiniMission : MonoBehaviour
 	/// Returns the first index whose point differs from the enemy's current destination. If none
 	/// does, or the list is empty, it returns 0.
 	/// </summary>
-	public int getOtherDestination(SoldierController diedEnemyController)
+	public int getOtherDestination(SoldierController enemyController)
 	{
 		int destination=0 ;
 		for(int i=0;i<destinationPosList.Count;i++)
 		{
-			if(!destinationPosList[i].transform.Equals(diedEnemyController.getDestination()))
+			if(!destinationPosList[i].transform.Equals(enemyController.getDestination()))
 				{
 					destination = i;
 					break;

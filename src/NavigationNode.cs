@@ -12,9 +12,9 @@ public class NavigationNode : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter( Collider other){
 		if(other.gameObject.CompareTag("ActivePlayer")){
-			NavigationController nC	=	FindObjectOfType(typeof(NavigationController)) as NavigationController;
-			if(nC && !nC.isLastNode)
-				nC.setCurrentCheckPoint(node , isLastNode);
+			NavigationController navigationController	=	FindObjectOfType(typeof(NavigationController)) as NavigationController;
+			if(navigationController && !navigationController.isLastNode)
+				navigationController.setCurrentCheckPoint(node , isLastNode);
 		}
 		
 	}

@@ -66,10 +66,10 @@ public class ObjectiveAcived : TriggerSuccessFailureController {
 				civlian.SetActive(civlianActiveState);
 				// Puts the civilian 5 units ahead of the screen centre but keeps its own height,
 				// then turns it to face the player.
-				Vector3 temp = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 5));
-				civlian.transform.position	=	new Vector3(temp.x , civlian.transform.position.y , temp.z);
-				ModeController mC	=	FindObjectOfType(typeof(ModeController)) as ModeController;
-				civlian.transform.LookAt(mC.getActivePlayer().transform);
+				Vector3 pointAhead = Camera.main.ViewportToWorldPoint(new Vector3(0.5f, 0.5f, 5));
+				civlian.transform.position	=	new Vector3(pointAhead.x , civlian.transform.position.y , pointAhead.z);
+				ModeController modeController	=	FindObjectOfType(typeof(ModeController)) as ModeController;
+				civlian.transform.LookAt(modeController.getActivePlayer().transform);
 				SingeltonBase<MenuManager>.Instance.releasePlayerTouches();
 			}
 			if(hurdle)
