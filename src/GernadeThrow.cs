@@ -18,8 +18,8 @@ public class GernadeThrow : MonoBehaviour {
 	public void ThrowGernade(){
 		// AddForce uses ForceMode.Force, so speed acts as a force and the launch velocity depends
 		// on the prefab's Rigidbody mass.
-		Transform cylinderClone = Instantiate(smallGernadePrefab.transform,transform.position,Quaternion.identity)as Transform;
-		cylinderClone.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward*speed);
+		Transform gernadeClone = Instantiate(smallGernadePrefab.transform,transform.position,Quaternion.identity)as Transform;
+		gernadeClone.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward*speed);
 		
 		
 	}
